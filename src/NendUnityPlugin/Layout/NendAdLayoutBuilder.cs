@@ -1,0 +1,10 @@
+namespace NendUnityPlugin.Layout
+{
+    /// <summary>
+    /// Implementations return their whole layout as one string.
+    /// </summary>
+    public interface NendAdLayoutBuilder
+    {
+        string Build();
+    }
+}
