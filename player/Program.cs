@@ -27,7 +27,9 @@ public static class Program
     {
         Scenes.Register();
         UnityEngine.SceneManagement.SceneManager.LoadScene("TitleScene");
+        // The frame that loads the scene, then its first frame, which starts its scripts.
         Engine.Frame(0f);
+        Engine.Frame(FrameTime);
     }
 
     // Plays one command; false once the game has quit.

@@ -46,8 +46,8 @@ public class GameMainController : MonoBehaviour {
     public const int ONIGIRI_MAIN = 3;
 
     /// <summary>
-    /// Static, so the state survives scene loads. State 0 runs only once per app session, and
-    /// returning from the picture book resumes in the state it left.
+    /// Static, so the state survives scene loads. State 0 runs once per app session and again
+    /// after a tutorial reset, and returning from the picture book resumes in the state it left.
     /// </summary>
     public static int _sceneFlgValue = 0;
 
@@ -535,14 +535,14 @@ public class GameMainController : MonoBehaviour {
             lotteryBox.Add(i);
         }
 
+        onigiriBox.Clear();
         for(int i=0; i<boxNum; i++){
             int _count = lotteryBox.Count;
             int _rnd = UnityEngine.Random.Range(0, _count);
             onigiriBox.Add(lotteryBox[_rnd]);
             lotteryBox.RemoveAt(_rnd);
         }
-        // Reads element 0 of a list kept on the instance. Later calls append to the list but do
-        // not change its first element.
+        // Reads element 0 of this draw's shuffle; the list is cleared above for each call.
         randomNum = onigiriBox [0];
 
         if(!flg){
