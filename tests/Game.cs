@@ -48,6 +48,7 @@ static class Game
     {
         Do("click Canvas/StartText");
         Run(1f);
+        Run(Program.FrameTime);
         Run(1f);
         Run(1f);
     }

@@ -115,9 +115,8 @@ namespace UnityEngine
         static void Remove(Object o)
         {
             o.destroyed = true;
-            Component c = o as Component;
-            if (c != null) {
-                c.gameObject.components.Remove(c);
+            if (o is Component) {
+                ((Component)o).gameObject.components.Remove((Component)o);
                 return;
             }
             GameObject go = (GameObject)o;
