@@ -50,8 +50,6 @@ public class DebugScr : MonoBehaviour
         PlayerPrefs.SetInt("TutorialNum", 0);
         // Saved before loading so the reloaded scene reads the reset value.
         PlayerPrefs.Save();
-        // The reloaded scene starts from the state a new start has, so it picks the tutorial again.
-        GameMainController._sceneFlgValue = 0;
         SceneManager.LoadScene("GameMainScene");
     }
 

@@ -106,6 +106,10 @@ public class GameMainController : MonoBehaviour {
         }
 
         tutorialFlg = PlayerPrefs.GetInt("TutorialNum", 0);
+        // A load before the tutorial's end (a tutorial reset) starts from state 0, as a new start does.
+        if(tutorialFlg < 31){
+            _sceneFlgValue = 0;
+        }
         string val = PlayerPrefs.GetString("OnigiriCount", "0");
         // Throws if the stored string is not a valid integer.
         _onigiriCount = long.Parse(val);
