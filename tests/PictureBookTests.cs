@@ -52,6 +52,6 @@ public class PictureBookTests
         OpenBook("Android");
         Game.Run(1f);
         Game.Run(1f);
-        Assert.Single(Game.Output.ToString().Split('\n').Where(l => l.Contains("interstitial ad shown")));
+        Assert.Single(Game.Output.ToString().Split('\n'), l => l.Contains("interstitial ad shown"));
     }
 }
