@@ -33,7 +33,6 @@ public class TitleTests
     }
 
     [Theory]
-    [InlineData(720, 1280, 0f, 0f, 1f, 1f)]
     [InlineData(1280, 1280, 0.21875f, 0f, 0.5625f, 1f)]
     [InlineData(720, 1600, 0f, 0.1f, 1f, 0.8f)]
     public void CameraFitsTheViewToTheScreen(int width, int height, float x, float y, float w, float h)

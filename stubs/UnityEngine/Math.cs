@@ -15,11 +15,6 @@ namespace UnityEngine
         {
             return new Vector2(v.x, v.y);
         }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ")";
-        }
     }
 
     public struct Vector3
@@ -62,11 +57,6 @@ namespace UnityEngine
             this.y = y;
             this.width = width;
             this.height = height;
-        }
-
-        public override string ToString()
-        {
-            return "(x:" + x + ", y:" + y + ", width:" + width + ", height:" + height + ")";
         }
     }
 }
