@@ -112,12 +112,17 @@ public static class Program
             else if (c is Button)
                 line += ((Button)c).interactable ? " [button]" : " [button, disabled]";
             else if (c is Image)
-                line += " image " + (((Image)c).enabled ? "shown" : "hidden") + (((Image)c).sprite != null ? " " + ((Image)c).sprite : "");
+                line += Shown(" image ", ((Image)c).enabled, ((Image)c).sprite);
             else if (c is SpriteRenderer)
-                line += " sprite " + (((SpriteRenderer)c).enabled ? "shown" : "hidden") + (((SpriteRenderer)c).sprite != null ? " " + ((SpriteRenderer)c).sprite : "");
+                line += Shown(" sprite ", ((SpriteRenderer)c).enabled, ((SpriteRenderer)c).sprite);
         }
         Console.WriteLine(line);
         for (int i = 0; i < t.childCount; i++)
             Show(t.GetChild(i), indent + "  ", i + ": ");
+    }
+
+    static string Shown(string kind, bool enabled, Sprite sprite)
+    {
+        return kind + (enabled ? "shown" : "hidden") + (sprite != null ? " " + sprite : "");
     }
 }

@@ -21,9 +21,7 @@ public class DebugTests
         Game.Start();
         Game.ToMainGame(0);
         Game.Do("click Canvas/DebugButton", "click Canvas/DebugField/TutorialReset");
-        Game.Run(Program.FrameTime);
-        Game.Run(1f);
-        Game.Run(1f);
+        Game.Loaded();
         Assert.Equal("Tutorial text 1", Game.Text("Canvas/TutorialFrame/TutorialText"));
         Game.Do("tap");
         Assert.Equal("Tutorial text 2", Game.Text("Canvas/TutorialFrame/TutorialText"));

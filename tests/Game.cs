@@ -48,6 +48,12 @@ static class Game
     {
         Do("click Canvas/StartText");
         Run(1f);
+        Loaded();
+    }
+
+    // A loaded main screen's first frame, then time for the tutorial's first text and its arrow.
+    public static void Loaded()
+    {
         Run(Program.FrameTime);
         Run(1f);
         Run(1f);

@@ -19,7 +19,7 @@ namespace UnityEngine
         static bool building;
 
         // The stand-in's clock, in seconds: it moves on by each frame's time.
-        public static float time;
+        internal static float time;
 
         class Timer
         {

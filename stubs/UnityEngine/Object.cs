@@ -130,8 +130,8 @@ namespace UnityEngine
         public static GameObject Find(string name)
         {
             string[] path = name.Split(new[] { '/' }, 2);
-            foreach (GameObject go in Engine.objects.ToList()) {
-                if (go.name != path[0] || go == null)
+            foreach (GameObject go in Engine.objects) {
+                if (go.name != path[0])
                     continue;
                 if (path.Length == 1)
                     return go;
@@ -164,7 +164,7 @@ namespace UnityEngine
 
         public T[] GetComponents<T>()
         {
-            return components.Where(c => c != null).OfType<T>().ToArray();
+            return components.OfType<T>().ToArray();
         }
 
         // Sends the message to every script on this object that has such a method.
@@ -256,7 +256,7 @@ namespace UnityEngine
         {
             Transform found = this;
             foreach (string part in name.Split('/')) {
-                found = found.children.FirstOrDefault(c => c != null && c.gameObject.name == part);
+                found = found.children.FirstOrDefault(c => c.gameObject.name == part);
                 if (found == null)
                     return null;
             }
