@@ -13,7 +13,8 @@ public class ItemTests
         Assert.False(Game.Get<Button>("Canvas/Item4").interactable);
         Game.Do("click Canvas/Item3", "show");
         Assert.Contains("(sound: buy)", Game.Output.ToString());
-        Assert.Equal("50", Game.Text("Canvas/Counter"));
+        // The game reads the wall clock in whole seconds: one more may pass while a test runs.
+        Assert.InRange(GameMainController._onigiriCount, 50, 51);
         Assert.Equal("200", Game.Text("Canvas/Item3/Price"));
         Assert.Equal("1台目", Game.Text("Canvas/Item3/Level"));
         Assert.Equal("毎秒自動で1.5個のおにぎりを握る！", Game.Text("Canvas/Item3/Info"));
@@ -21,8 +22,8 @@ public class ItemTests
         Assert.True(Game.Exists("RiceCooker"));
 
         Game.Elapse(2, 10);
-        Assert.Equal("60", Game.Text("Canvas/Counter"));
-        Assert.Equal(590, GameMainController._saveEffectTime[2]);
+        Assert.InRange(GameMainController._onigiriCount, 60, 61);
+        Assert.InRange(GameMainController._saveEffectTime[2], 589, 590);
         Assert.Equal("RiceCooker1", Game.Get<SpriteRenderer>("RiceCooker").sprite.name);
 
         Game.Elapse(2, 600);
@@ -56,7 +57,7 @@ public class ItemTests
         Assert.Equal("5人力", Game.Text("Canvas/Item1/Level"));
         Assert.False(Game.Get<Button>("Canvas/Item1").interactable);
         Assert.Equal(5, PlayerPrefs.GetInt("Item1Level", 0));
-        Assert.Equal(3000, GameMainController._saveEffectTime[0]);
+        Assert.InRange(GameMainController._saveEffectTime[0], 2999, 3000);
         Assert.Equal(10000 - 310, GameMainController._onigiriCount);
     }
 
