@@ -387,17 +387,18 @@ public class GameMainController : MonoBehaviour {
                 //1秒たったら加算
                 if(_past >= 1){
                     float add = effectAdd[i, _itemLevels[i] - 1];
-                    onigiriAddCounter[i] += add * _past;
+                    // A long pause is credited only up to the time left.
+                    onigiriAddCounter[i] += add * Math.Min(_past, _saveEffectTime[i]);
 
                     _onigiriCount += (int)onigiriAddCounter[i];
 
                     onigiriAddCounter[i] -= (int)onigiriAddCounter[i];
 
-                    // Goes negative on the tick that overshoots; that is how expiry is detected
-                    // below.
+                    // Reaches zero or below on the tick that uses up the time; that is how expiry
+                    // is detected below.
                     _saveEffectTime[i] -= _past;
 
-                    if (_saveEffectTime[i] < 0) {
+                    if (_saveEffectTime[i] <= 0) {
 
                         _saveEffectTime[i] = 0;
 

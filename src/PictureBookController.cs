@@ -39,7 +39,8 @@ public class PictureBookController : MonoBehaviour
 		{
 			NendAdInterstitial.Instance.Load("YOUR_NEND_IOS_API_KEY", "YOUR_NEND_IOS_SPOT_ID");
 		}
-		// Handler is attached after Load starts; it shows the ad once, then detaches itself.
+		// Handler is attached after Load starts; it shows the ad once, then detaches itself, or is
+		// detached when this screen is destroyed first.
 		NendAdInterstitial.Instance.AdLoaded += loadAd;
 
 		string key = "OnigiriPic";
@@ -132,6 +133,10 @@ public class PictureBookController : MonoBehaviour
 
 	private void loadAd(object sender, NendAdInterstitialLoadEventArgs args) {
 		NendAdInterstitial.Instance.Show ();
+		NendAdInterstitial.Instance.AdLoaded -= loadAd;
+	}
+
+	void OnDestroy() {
 		NendAdInterstitial.Instance.AdLoaded -= loadAd;
 	}
 }

@@ -28,6 +28,8 @@ public class ItemTests
 
         Game.Elapse(2, 600);
         Game.Run(0.1f);
+        // 600 s at 1 a second in all: the 600 s away are credited only up to the time left.
+        Assert.Equal(650, GameMainController._onigiriCount);
         Assert.Equal(0, GameMainController._itemLevels[2]);
         Assert.False(Game.Exists("RiceCooker"));
         Assert.Equal("100", Game.Text("Canvas/Item3/Price"));
@@ -71,8 +73,8 @@ public class ItemTests
         Assert.False(Game.Get<SpriteRenderer>("Windows/Curtain_close").enabled);
         Assert.True(Game.Get<SpriteRenderer>("TV/TV_on").enabled);
         Assert.False(Game.Get<SpriteRenderer>("TV/TV_off").enabled);
-        Game.Elapse(4, 601);
-        Game.Elapse(6, 601);
+        Game.Elapse(4, 600);
+        Game.Elapse(6, 600);
         Assert.False(Game.Get<SpriteRenderer>("Windows/Curtain_open").enabled);
         Assert.True(Game.Get<SpriteRenderer>("Windows/Curtain_close").enabled);
         Assert.False(Game.Get<SpriteRenderer>("TV/TV_on").enabled);
