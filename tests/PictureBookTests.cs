@@ -47,11 +47,15 @@ public class PictureBookTests
     }
 
     [Fact]
-    public void InterstitialIsShownOnceOnAndroid()
+    public void InterstitialIsShownOnceEachVisitOnAndroid()
     {
         OpenBook("Android");
         Game.Run(1f);
         Game.Run(1f);
         Assert.Single(Game.Output.ToString().Split('\n'), l => l.Contains("interstitial ad shown"));
+        Game.Do("click Canvas/CloseButton", "click Canvas/PictureBookButton");
+        Game.Run(Program.FrameTime);
+        Game.Run(1f);
+        Assert.Equal(2, Game.Output.ToString().Split('\n').Count(l => l.Contains("interstitial ad shown")));
     }
 }

@@ -11,14 +11,19 @@ namespace UnityEngine
         public string name;
         internal bool destroyed;
 
-        // A destroyed object compares equal to null, as in Unity.
+        // A destroyed object, or a component of a destroyed object, compares equal to null, as in Unity.
         public static bool operator ==(Object a, Object b)
         {
-            bool aNull = (object)a == null || a.destroyed;
-            bool bNull = (object)b == null || b.destroyed;
+            bool aNull = Gone(a);
+            bool bNull = Gone(b);
             if (aNull || bNull)
                 return aNull && bNull;
             return ReferenceEquals(a, b);
+        }
+
+        static bool Gone(Object o)
+        {
+            return (object)o == null || o.destroyed || o is Component && ((Component)o).gameObject.destroyed;
         }
 
         public static bool operator !=(Object a, Object b)
