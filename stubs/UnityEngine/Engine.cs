@@ -80,7 +80,7 @@ namespace UnityEngine
 
         static bool Live(Component c)
         {
-            return c != null && c.gameObject != null && !c.gameObject.asset;
+            return c != null && !c.gameObject.asset;
         }
 
         static void Load()
