@@ -241,7 +241,7 @@ public class GameMainController : MonoBehaviour {
 
             if (_itemLevels[i] > 0) {
 
-                int nowTime = (int)(System.DateTime.Now.Ticks / 10000000L);
+                int nowTime = (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond);
                 int _past = nowTime - _baseTimes[i];
 
                  string itemLvKeyName = "BaseTime";
@@ -327,7 +327,7 @@ public class GameMainController : MonoBehaviour {
                     // Stays positive here, because this branch only runs when _past <
                     // _saveEffectTime[i].
                     _saveEffectTime[i] -= _past;
-                    _baseTimes[i] = (int)(System.DateTime.Now.Ticks / 10000000L);
+                    _baseTimes[i] = (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond);
 
                     string counterKeyName = "OnigiriAddCounter";
                     int counterKeyNum = i + 1;
@@ -381,7 +381,7 @@ public class GameMainController : MonoBehaviour {
         for (int i = 0; i < _saveEffectTime.Length; i++) {
 
             if (_itemLevels[i] > 0) {
-                int nowTime = (int)(System.DateTime.Now.Ticks / 10000000L);
+                int nowTime = (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond);
                 int _past = nowTime - _baseTimes[i];
 
                 //1秒たったら加算
@@ -447,7 +447,7 @@ public class GameMainController : MonoBehaviour {
                     }else{
                         // Restamped only while the item is still running. Expired slots keep base
                         // time 0.
-                        _baseTimes[i] = (int)(System.DateTime.Now.Ticks / 10000000L);
+                        _baseTimes[i] = (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond);
 
                         if(i == 2){
                           GameObject _rice = GameObject.Find("RiceCooker");
@@ -778,7 +778,7 @@ public class GameMainController : MonoBehaviour {
                 
                 // Restamps active slots to "now", so time spent in the other scene is credited by
                 // the catch-up in Awake, not lost.
-                _baseTimes[i] = (int)(System.DateTime.Now.Ticks / 10000000L);
+                _baseTimes[i] = (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond);
                 PlayerPrefs.SetInt(_itemLvKeyName, _baseTimes[i]);
             }
             string itemLvKeyName2 = "Item";
@@ -823,7 +823,7 @@ public class GameMainController : MonoBehaviour {
                     
                     // Restamps the base time at pause, so the time away is measured from this
                     // moment on resume.
-                    _baseTimes[i] = (int)(System.DateTime.Now.Ticks / 10000000L);
+                    _baseTimes[i] = (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond);
                     PlayerPrefs.SetInt(_itemLvKeyName, _baseTimes[i]);
                 }
                 string itemLvKeyName2 = "Item";
@@ -864,7 +864,7 @@ public class GameMainController : MonoBehaviour {
                 int itemLvKeyNum = keyNum;
                 string _itemLvKeyName = itemLvKeyName + itemLvKeyNum.ToString();
                 
-                _baseTimes[i] = (int)(System.DateTime.Now.Ticks / 10000000L);
+                _baseTimes[i] = (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond);
                 PlayerPrefs.SetInt(_itemLvKeyName, _baseTimes[i]);
             }
             string itemLvKeyName2 = "Item";
