@@ -200,7 +200,7 @@ public class GameMainController : MonoBehaviour {
 
             break;
 
-        case 1:
+        case ONIGIRI_TUTORIAL:
             if(tutorialFlg >= 31){
                 pictureBookBtn.interactable = true;
                 _sceneFlgValue = ONIGIRI_MAIN;
@@ -209,13 +209,13 @@ public class GameMainController : MonoBehaviour {
             }
             break;
 
-        case 2:
+        case ONIGIRI_INIT:
             pictureBookBtn.interactable = true;
             _sceneFlgValue = ONIGIRI_MAIN;
             ItemAddOnigiri ();
             break;
 
-        case 3:
+        case ONIGIRI_MAIN:
             ItemAddOnigiri ();
             break;
 

@@ -44,20 +44,20 @@ public class TapAreaScr : MonoBehaviour {
         switch (sceneFlg)
         {
             case 0:
-                if (GameMainController.GetSceneFlg() == 2)
+                if (GameMainController.GetSceneFlg() == ONIGIRI_INIT)
                 {
                     sceneFlg = ONIGIRI_INIT;
                     Debug.Log("本番です");
                 }
-                else if (GameMainController.GetSceneFlg() == 1)
+                else if (GameMainController.GetSceneFlg() == ONIGIRI_TUTORIAL)
                 {
                     sceneFlg = ONIGIRI_TUTORIAL;
                     _tutorialFrame = canvas.transform.Find("TutorialFrame").gameObject;
                     Debug.Log("チュートリアルです");
                 }
                 break;
-            case 1:
-                if (GameMainController.GetSceneFlg() == 2 || GameMainController.GetSceneFlg() == 3)
+            case ONIGIRI_TUTORIAL:
+                if (GameMainController.GetSceneFlg() == ONIGIRI_INIT || GameMainController.GetSceneFlg() == ONIGIRI_MAIN)
                 {
                     sceneFlg = ONIGIRI_INIT;
                     Debug.Log("チュートリアル終了");
@@ -67,11 +67,11 @@ public class TapAreaScr : MonoBehaviour {
                     TutorialTapAction();
                 }
                 break;
-            case 2:
+            case ONIGIRI_INIT:
                 sceneFlg = ONIGIRI_MAIN;
                 CheckTapAction();
                 break;
-            case 3:
+            case ONIGIRI_MAIN:
                 CheckTapAction();
                 break;
             default:

@@ -86,7 +86,7 @@ public class TutorialScr : MonoBehaviour {
             PlayerPrefs.Save();
 
             // モードを「おにぎり登場」にする
-            GameMainController._sceneFlgValue = 2;
+            GameMainController._sceneFlgValue = ONIGIRI_INIT;
 
             //　チュートリアルのオブジェクトを破壊
             Destroy(this.gameObject);
@@ -130,7 +130,7 @@ public class TutorialScr : MonoBehaviour {
             PlayerPrefs.Save();
 
             // モードを「おにぎり登場」にする
-            GameMainController._sceneFlgValue = 2;
+            GameMainController._sceneFlgValue = ONIGIRI_INIT;
             //　チュートリアルのオブジェクトを破壊
             Destroy(this.gameObject);
 
