@@ -473,14 +473,11 @@ public class GameMainController : MonoBehaviour {
             onigiriText = str2.Insert (keta - 3, ",");
         } else if (keta >= 7 && keta <= 9) {
             onigiriText = str2.Insert (keta - 6, ",");
-            string str3 = onigiriText;
-            onigiriText = str3.Insert (keta - 2, ",");
+            onigiriText = onigiriText.Insert (keta - 2, ",");
         } else if (keta >= 10) {
             onigiriText = str2.Insert (keta - 9, ",");
-            string str3 = onigiriText;
-            onigiriText = str3.Insert (keta - 5, ",");
-            string str4 = onigiriText;
-            onigiriText = str4.Insert (keta - 1, ",");
+            onigiriText = onigiriText.Insert (keta - 5, ",");
+            onigiriText = onigiriText.Insert (keta - 1, ",");
         } else {
             onigiriText = str2;
         }
@@ -499,8 +496,7 @@ public class GameMainController : MonoBehaviour {
     /// Always returns 0.
     /// </summary>
     public static int ItemUseAddOnigiri() {
-        int add = 0;
-        return add;
+        return 0;
     }
 
     public static int GetSceneFlg(){
