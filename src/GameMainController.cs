@@ -297,10 +297,10 @@ public class GameMainController : MonoBehaviour {
                     }else if(i == 4){
                       // Slots 4 and 6 are scene fixtures that are never destroyed; ending them
                       // only swaps which sprite is shown.
-                      GameObject _smile = GameObject.Find("Windows");
-                      GameObject _curtainClose = _smile.transform.Find("Curtain_close").gameObject;
+                      GameObject _window = GameObject.Find("Windows");
+                      GameObject _curtainClose = _window.transform.Find("Curtain_close").gameObject;
                       _curtainClose.transform.GetComponent<SpriteRenderer> ().enabled = true;
-                      GameObject _curtainOpen = _smile.transform.Find("Curtain_open").gameObject;
+                      GameObject _curtainOpen = _window.transform.Find("Curtain_open").gameObject;
                       _curtainOpen.transform.GetComponent<SpriteRenderer> ().enabled = false;
                     }else if(i == 5){
                       _item = GameObject.Find("Experiment");
@@ -334,11 +334,11 @@ public class GameMainController : MonoBehaviour {
                     string _counterKeyName = counterKeyName + counterKeyNum.ToString();
                     PlayerPrefs.SetFloat (_counterKeyName, onigiriAddCounter [i]);
                     if(i == 2){
-                      GameObject _rice = GameObject.Find("RiceCooker");
-                      _rice.GetComponent<RiceCookerScr>().ChangeRiceCooker(_saveEffectTime[i]);
+                      GameObject _riceCooker = GameObject.Find("RiceCooker");
+                      _riceCooker.GetComponent<RiceCookerScr>().ChangeRiceCooker(_saveEffectTime[i]);
                     }else if(i == 4){
-                      GameObject _smile = GameObject.Find("Windows");
-                      GameObject _curtainClose = _smile.transform.Find("Curtain_close").gameObject;
+                      GameObject _window = GameObject.Find("Windows");
+                      GameObject _curtainClose = _window.transform.Find("Curtain_close").gameObject;
                       _curtainClose.transform.GetComponent<SpriteRenderer> ().enabled = false;
                     }else if(i == 6){
                       GameObject _tv = GameObject.Find("TV");
@@ -350,8 +350,8 @@ public class GameMainController : MonoBehaviour {
             // Runs for every slot, including ones that were never active, so an idle curtain or TV
             // always starts with its "on" sprite hidden.
             if(i == 4 && _itemLevels[i] <= 0){
-                GameObject _smile = GameObject.Find("Windows");
-                GameObject _curtainOpen = _smile.transform.Find("Curtain_open").gameObject;
+                GameObject _window = GameObject.Find("Windows");
+                GameObject _curtainOpen = _window.transform.Find("Curtain_open").gameObject;
                 _curtainOpen.transform.GetComponent<SpriteRenderer> ().enabled = false;
             }else if(i == 6 && _itemLevels[i] <= 0){
                 GameObject _tv = GameObject.Find("TV");
@@ -410,7 +410,7 @@ public class GameMainController : MonoBehaviour {
 
                         pastTime[i] = 0;
                         GameObject _item;
-                        GameObject _smile;
+                        GameObject _window;
                         GameObject _tv;
                         if(i == 1){
                           _item = GameObject.Find("2char1");
@@ -426,10 +426,10 @@ public class GameMainController : MonoBehaviour {
                             Destroy (_rice);
                           }
                         }else if(i == 4){
-                          _smile = GameObject.Find("Windows");
-                          GameObject _curtainClose = _smile.transform.Find("Curtain_close").gameObject;
+                          _window = GameObject.Find("Windows");
+                          GameObject _curtainClose = _window.transform.Find("Curtain_close").gameObject;
                           _curtainClose.transform.GetComponent<SpriteRenderer> ().enabled = true;
-                          GameObject _curtainOpen = _smile.transform.Find("Curtain_open").gameObject;
+                          GameObject _curtainOpen = _window.transform.Find("Curtain_open").gameObject;
                           _curtainOpen.transform.GetComponent<SpriteRenderer> ().enabled = false;
                         }else if(i == 5){
                           _item = GameObject.Find("Experiment");
@@ -450,10 +450,10 @@ public class GameMainController : MonoBehaviour {
                         _baseTimes[i] = (int)(System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond);
 
                         if(i == 2){
-                          GameObject _rice = GameObject.Find("RiceCooker");
+                          GameObject _riceCooker = GameObject.Find("RiceCooker");
                           // Passes the seconds left to the rice cooker object, which must exist
                           // while slot 2 is active.
-                          _rice.GetComponent<RiceCookerScr>().ChangeRiceCooker(_saveEffectTime[i]);
+                          _riceCooker.GetComponent<RiceCookerScr>().ChangeRiceCooker(_saveEffectTime[i]);
                         }
                     }
                 }

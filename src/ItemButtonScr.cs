@@ -152,9 +152,9 @@ public class ItemButtonScr : MonoBehaviour {
 			break;
 		case 4:
 			if (itemLevel == 1) {
-				GameObject riceCooker = (GameObject)Resources.Load ("RiceMachine");
-				GameObject child = GameObject.Instantiate (riceCooker, riceCooker.transform.position, Quaternion.identity) as GameObject;
-				child.name = riceCooker.name;
+				GameObject riceMachine = (GameObject)Resources.Load ("RiceMachine");
+				GameObject child = GameObject.Instantiate (riceMachine, riceMachine.transform.position, Quaternion.identity) as GameObject;
+				child.name = riceMachine.name;
 			}
 			break;
 		case 5:
